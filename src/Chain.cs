@@ -1,0 +1,18 @@
+using UnityEngine;
+
+[RequireComponent(typeof(HingeJoint))]
+[RequireComponent(typeof(Rigidbody))]
+public class chain : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+		Rigidbody rigid;
+		rigid = null;
+		// Only the last child's Rigidbody survives the loop; null without children.
+		foreach(Transform i in transform)
+		{
+			rigid = i.rigidbody;
+		}
+		(gameObject.GetComponent(typeof(HingeJoint)) as HingeJoint).connectedBody = rigid;
+	}
+}

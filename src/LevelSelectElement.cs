@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class levelSelectElement : MonoBehaviour {
+	
+	public bool locked = true;
+	public Texture texture;
+	public int level = 1;
+	public levelSelect parent;
+	public GameObject	text;
+	public Transform	prefab;
+	private Transform o;
+	
+	void Start () {
+		Time.timeScale = 1;
+		// Level 1 is always open; others need UnlockedLevel at or above their number.
+		if(level <= PlayerPrefs.GetInt("UnlockedLevel") || level == 1)
+		{
+			locked = false;
+			 o = (Transform) Instantiate(prefab, transform.position, Quaternion.identity);
+			 o.eulerAngles = new Vector3(o.eulerAngles.x, 90, o.eulerAngles.z);
+			 o.parent = transform.parent;
+			Destroy(text);
+		}
+	}
+	
+	void Update()
+	{
+		if(!locked)
+		o.position = new Vector3(o.position.x, Mathf.Sin(Time.time)*0.2f, o.position.z);
+	}
+	
+	void OnMouseDown()
+	{
+		// Scene index is level + 1, so level 1 loads scene 2.
+		if(!locked)
+		Application.LoadLevel(level + 1);
+	}
+	
+	void OnMouseOver()
+	{
+		if(!locked)
+		parent.level = level;
+	}
+	
+	void OnMouseExit()
+	{
+		parent.level = 0;
+	}
+}

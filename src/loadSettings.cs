@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class loadSettings : MonoBehaviour {
+	
+	void Awake()
+	{
+		// Runs in Awake so saved video settings apply before any Start runs.
+		LoadVideo();
+	}
+	
+	public void LoadVideo()
+	{
+		int resX = PlayerPrefs.GetInt("ResolutionX");
+		int resY = PlayerPrefs.GetInt("ResolutionY");
+		Screen.SetResolution(resX,resY,true);
+		int q = PlayerPrefs.GetInt("Quality");
+		QualitySettings.SetQualityLevel(q,true);
+	}
+}
