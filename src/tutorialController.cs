@@ -16,12 +16,12 @@ public class tutorialController : MonoBehaviour {
 			foreach (Transform child in myTransform)
 				waypoints.Add( child );
 	}
-	void StartTutorial(){
+	public void StartTutorial(){
 		waypoints[0].gameObject.active = true;
 		Destroy(gameObject.collider);
 		WaypointBirth();
 	}
-	void TouchedWaypoint(Transform w){
+	public void TouchedWaypoint(Transform w){
 		//animate the waypoint
 		AnimateWaypoint(w.gameObject);
 	}
