@@ -12,8 +12,8 @@ public class levelSelect : MonoBehaviour {
 	public Level[] levels;
 	
 	void Start () {
-		// Only indices 1 and 2 load saved values, so levels needs at least three entries.
-		for(int i = 1; i <= 2; i++)
+		// Indices 1 to 3 load saved values, so levels needs at least four entries.
+		for(int i = 1; i <= 3; i++)
 		{
 		levels[i].bestScore = PlayerPrefs.GetFloat("BestScore" + (i == 1 ? "Submarine" : i == 2 ? "Robot" : "Jetpack"));
 		levels[i].bestTime = PlayerPrefs.GetFloat("BestTime" + (i == 1 ? "Submarine" : i == 2 ? "Robot" : "Jetpack"));

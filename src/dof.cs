@@ -7,7 +7,7 @@ public class dof : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(!c.active)
-		ai.enabled  = false;
+		ai.enabled  = true;
 		else
 		ai.enabled  = false;
 	}

@@ -186,6 +186,7 @@ namespace UnityEngine
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Animation animation { get { return gameObject.animation; } }
 		public HingeJoint hingeJoint { get { return gameObject.hingeJoint; } }
+		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 
 		internal virtual Component Clone() { return (Component)MemberwiseClone(); }
 
