@@ -48,7 +48,7 @@ public class MainCharacterController : MonoBehaviour
 	/// </summary>
 	public void SetSpeed(string[] args)
 	{
-		walkingSpeed = UnityScript.Lang.UnityBuiltins.parseFloat(args[0]);
+		normalSpeed = UnityScript.Lang.UnityBuiltins.parseFloat(args[0]);
 	}
 	
 	/// <summary>
@@ -86,7 +86,7 @@ public class MainCharacterController : MonoBehaviour
 		Balance();
 		if (!balance)
 		{
-			// Overwrites any value set by SetSpeed every frame when not on a beam.
+			// Off the beam the robot walks at normalSpeed, which SetSpeed sets.
 			walkingSpeed = normalSpeed;
 			UpdateCanJump();
 			Jump();
@@ -208,9 +208,9 @@ public class MainCharacterController : MonoBehaviour
 	public void FixedUpdate()
 	{
 		var size = 0.1f;
-		// Moving right is never ray-checked; moving left needs three rays (head, top, feet) to
-		// find no wall within 0.51.
-		if (move.x > size || (move.x < -size && !Physics.Raycast(myTransform.position + transform.up, transform.right * move.x, 0.51f, mask) && !Physics.Raycast(myTransform.position + transform.up + transform.up, transform.right * move.x, 0.51f, mask) && !Physics.Raycast(transform.position - transform.up, transform.right * move.x, 0.51f, mask)))
+		// Walking either way needs three rays (head, top, feet) to find no wall within 0.51 on
+		// that side.
+		if ((move.x > size || move.x < -size) && !Physics.Raycast(myTransform.position + transform.up, transform.right * move.x, 0.51f, mask) && !Physics.Raycast(myTransform.position + transform.up + transform.up, transform.right * move.x, 0.51f, mask) && !Physics.Raycast(transform.position - transform.up, transform.right * move.x, 0.51f, mask))
 		{
 			rigidbody.AddForce(move * walkingSpeed, ForceMode.Impulse);
 		}
