@@ -52,9 +52,9 @@ public class timer : MonoBehaviour
 		Time.timeScale = 0;
 		// Removes the Escape handler so the tally cannot be unpaused or hidden.
 		Destroy(Camera.main.gameObject.GetComponent(typeof(backToMenu)));
-		// Only raises the unlock, to this index plus 2, never lowers it.
-		if (PlayerPrefs.GetInt("UnlockedLevel") <= Application.loadedLevel + 1)
-			PlayerPrefs.SetInt("UnlockedLevel", Application.loadedLevel + 1 + 1);
+		// Only raises the unlock, to this index (the next level's number), never lowers it.
+		if (PlayerPrefs.GetInt("UnlockedLevel") < Application.loadedLevel)
+			PlayerPrefs.SetInt("UnlockedLevel", Application.loadedLevel);
 		if (time < bestTime || bestTime == 0)
 			PlayerPrefs.SetFloat("BestTime" + (((Application.loadedLevel != 2) ? ((Application.loadedLevel != 3) ? "Jetpack" : "Robot") : "Submarine")), time);
 		int health = (((Application.loadedLevel != 2) ? ((Application.loadedLevel != 3) ? ((MainCharacterController)GameObject.Find("_Character").GetComponent(typeof(MainCharacterController))).health : ((MainCharacterController)GameObject.Find("_Character").GetComponent(typeof(MainCharacterController))).health) : ((Submarine)GameObject.Find("_Submarine").GetComponent(typeof(Submarine))).health));
@@ -92,7 +92,7 @@ public class timer : MonoBehaviour
 		int old = score;
 		for (int i = 0; i <= health; i++)
 		{
-			score = old + i * 20;
+			score = old + i * 10;
 			if (score < 0) score = 0;
 			healthTable.text = "Health: " + (health - i);
 			scoreTable.text = "Score: " + score;

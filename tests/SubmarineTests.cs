@@ -5,7 +5,7 @@ using Xunit;
 public class SubmarineTests : Scene
 {
 	// _Submarine as scene 2 holds it, facing left, with the parts that come off when it explodes.
-	static Submarine Sub()
+	internal static Submarine Sub()
 	{
 		GameObject g = Obj("_Submarine");
 		g.transform.eulerAngles = new Vector3(0, 180, 0);
