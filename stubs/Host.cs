@@ -229,10 +229,10 @@ namespace UnityEngine
 			}
 		}
 
-		// Frames of step seconds for the given time.
+		// Frames of step seconds for the given time, until the game quits.
 		public static void Run(float seconds, float step = 0.02f)
 		{
-			for (float t = step / 2; t < seconds; t += step)
+			for (float t = step / 2; t < seconds && !Application.quit; t += step)
 				Frame(step);
 		}
 

@@ -10,10 +10,7 @@ public class MenuTests : Scene
 		intro.time = 2;
 		intro.level = 1;
 		Host.Frame(0.1f);
-		Host.Run(1.9f, 0.1f);
-		Assert.Equal(0, Application.loadedLevel);
-		Host.Run(0.2f, 0.1f);
-		Assert.Equal(1, Application.loadedLevel);
+		LoadsAfter(2, 1);
 	}
 
 	[Fact]

@@ -136,10 +136,7 @@ public class RobotTests : Scene
 			Assert.Equal(15f, g.rigidbody.mass);
 		}
 		Assert.NotNull(GameObject.Find("Explosion(Clone)"));
-		Host.Run(2.9f);
-		Assert.Equal(0, Application.loadedLevel);
-		Host.Run(0.2f);
-		Assert.Equal(3, Application.loadedLevel);
+		LoadsAfter(3, 3);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -17,6 +18,16 @@ public abstract class Scene
 		g.transform.parent = parent;
 		g.transform.position = position;
 		return g;
+	}
+
+	// The scene level loads once the given time has passed, not before.
+	protected static void LoadsAfter(float seconds, int level)
+	{
+		int before = Application.loadedLevel;
+		Host.Run(seconds - 0.1f);
+		Assert.Equal(before, Application.loadedLevel);
+		Host.Run(0.2f);
+		Assert.Equal(level, Application.loadedLevel);
 	}
 
 	// A box collider object: a wall, a floor or a trigger.

@@ -87,10 +87,7 @@ public class SubmarineTests : Scene
 		}
 		Assert.NotNull(GameObject.Find("Fin_R_").collider);
 		Assert.Null(GameObject.Find("Fin_L").animation);
-		Host.Run(5.4f);
-		Assert.Equal(0, Application.loadedLevel);
-		Host.Run(0.2f);
-		Assert.Equal(2, Application.loadedLevel);
+		LoadsAfter(5.5f, 2);
 	}
 
 	[Fact]
