@@ -172,16 +172,17 @@ namespace UnityEngine
 		internal static List<KeyValuePair<Object, float>> timedDestroys = new List<KeyValuePair<Object, float>>();
 		static int frameCount;
 
-		static MonoBehaviour[] Scripts()
+		// A snapshot of the scene's components of one kind, so that scripts may add and destroy objects meanwhile.
+		static T[] All<T>()
 		{
-			return GameObject.scene.ToArray().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
+			return GameObject.scene.SelectMany(g => g.components.OfType<T>()).ToArray();
 		}
 
 		static bool Runs(MonoBehaviour s) { return !s.destroyed && s.enabled && s.gameObject.live; }
 
 		static void Each(string method)
 		{
-			foreach (MonoBehaviour s in Scripts())
+			foreach (MonoBehaviour s in All<MonoBehaviour>())
 				if (s.started && Runs(s))
 					s.Call(method, null);
 		}
@@ -193,7 +194,7 @@ namespace UnityEngine
 			Time.realtimeSinceStartup += seconds;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour s in Scripts())
+			foreach (MonoBehaviour s in All<MonoBehaviour>())
 				if (!s.started && Runs(s))
 				{
 					s.started = true;
@@ -204,8 +205,9 @@ namespace UnityEngine
 			if (Time.timeScale > 0)
 			{
 				Each("FixedUpdate");
-				foreach (Rigidbody body in GameObject.scene.Where(g => g.live).SelectMany(g => g.components.OfType<Rigidbody>()).ToArray())
-					body.Step(Time.deltaTime);
+				foreach (Rigidbody body in All<Rigidbody>())
+					if (body.gameObject.live)
+						body.Step(Time.deltaTime);
 			}
 			Each("Update");
 			foreach (Coroutine c in coroutines.ToArray())
