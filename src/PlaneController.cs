@@ -56,7 +56,7 @@ public class PlaneController : MonoBehaviour {
 	}
 	
 	void SetMaxAngularVelocity(string[] args){
-		rigidbody.maxAngularVelocity = float.Parse((args[0]));
+		rigidbody.maxAngularVelocity = maxRot = float.Parse((args[0]));
 	}
 	
 	// Update is called once per frame

@@ -10,6 +10,7 @@ public class resolutionParent : MonoBehaviour {
 	Vector3 size;
 	
 	void Start () {
+		res = System.Array.IndexOf(Screen.resolutions, Screen.currentResolution);
 		ChangeResolution(0);
 		size = transform.localScale;
 		r = Screen.currentResolution;
@@ -51,8 +52,8 @@ public class resolutionParent : MonoBehaviour {
 	{	
 		// Always fullscreen; loadSettings applies the saved size on the next Awake.
 		Screen.SetResolution(r.width, r.height, true);
-		PlayerPrefs.SetInt("ResolutionX", Screen.currentResolution.width);
-		PlayerPrefs.SetInt("ResolutionY", Screen.currentResolution.height);
+		PlayerPrefs.SetInt("ResolutionX", r.width);
+		PlayerPrefs.SetInt("ResolutionY", r.height);
 	}
 	
 }

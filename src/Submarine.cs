@@ -66,8 +66,9 @@ public class Submarine : MonoBehaviour
 		turbine.Rotate(new Vector3(0, 1, 0) * turbineRot * 100 * Time.deltaTime);
 		// Particle emission goes from 2 at rest to 2 + 2×speed at full throttle (6 with the
 		// default speed of 2).
-		particles.emissionRate = 2 + Mathf.Abs(move) * 2;
-		if (Time.time > shieldTimer)
+		if (particles != null)
+			particles.emissionRate = 2 + Mathf.Abs(move) * 2;
+		if (Time.time > shieldTimer && shield != null)
 		{
 			shielded = false;
 			shield.active = false;
@@ -160,9 +161,9 @@ public class Submarine : MonoBehaviour
 		var tag = c.gameObject.tag;
 		if (tag == "SubPush")
 		{
-			// The push falls off with squared distance; at the trigger's centre the divisor is
-			// zero.
-			rigidbody.AddForce(-c.transform.up * 4 / (c.transform.position - transform.position).sqrMagnitude, ForceMode.Force);
+			// The push falls off with squared distance; within 1 of the trigger's centre it holds
+			// its value at 1.
+			rigidbody.AddForce(-c.transform.up * 4 / Mathf.Max((c.transform.position - transform.position).sqrMagnitude, 1), ForceMode.Force);
 		}
 	}
 }

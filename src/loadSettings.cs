@@ -10,10 +10,10 @@ public class loadSettings : MonoBehaviour {
 	
 	public void LoadVideo()
 	{
-		int resX = PlayerPrefs.GetInt("ResolutionX");
-		int resY = PlayerPrefs.GetInt("ResolutionY");
+		int resX = PlayerPrefs.GetInt("ResolutionX", Screen.currentResolution.width);
+		int resY = PlayerPrefs.GetInt("ResolutionY", Screen.currentResolution.height);
 		Screen.SetResolution(resX,resY,true);
-		int q = PlayerPrefs.GetInt("Quality");
+		int q = PlayerPrefs.GetInt("Quality", QualitySettings.GetQualityLevel());
 		QualitySettings.SetQualityLevel(q,true);
 	}
 }

@@ -47,7 +47,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		internal static Dictionary<string, object> values = new Dictionary<string, object>();
-		public static int GetInt(string key) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : 0; }
+		public static int GetInt(string key, int defaultValue = 0) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
 		public static float GetFloat(string key) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : 0; }
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetFloat(string key, float value) { values[key] = value; }
@@ -62,7 +62,7 @@ namespace UnityEngine
 		public static void Quit() { quit = true; }
 	}
 
-	// The stand-in display.
+	// The stand-in display: a resolution asked for takes effect when the frame is finished.
 	public static class Screen
 	{
 		public static int width = 1024, height = 768;
@@ -70,14 +70,25 @@ namespace UnityEngine
 		public static Resolution currentResolution = new Resolution { width = 1024, height = 768 };
 		public static Resolution[] resolutions = new[] { R(640, 480), R(800, 600), R(1024, 768), R(1280, 720), R(1920, 1080) };
 		static Resolution R(int w, int h) { return new Resolution { width = w, height = h }; }
+		static Resolution? asked;
+		static bool askedFull;
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
 			if (width <= 0 || height <= 0)
 				return;
-			currentResolution = R(width, height);
-			Screen.width = width;
-			Screen.height = height;
-			fullScreen = fullscreen;
+			asked = R(width, height);
+			askedFull = fullscreen;
+		}
+
+		internal static void Apply()
+		{
+			if (asked == null)
+				return;
+			currentResolution = asked.Value;
+			width = currentResolution.width;
+			height = currentResolution.height;
+			fullScreen = askedFull;
+			asked = null;
 		}
 	}
 
@@ -217,6 +228,7 @@ namespace UnityEngine
 			Each("OnGUI");
 			GUI.click = null;
 			Input.down.Clear();
+			Screen.Apply();
 			foreach (KeyValuePair<Object, float> d in timedDestroys.ToArray())
 				if (Time.time >= d.Value)
 				{
@@ -265,6 +277,7 @@ namespace UnityEngine
 			Application.pendingLevel = -1;
 			Application.quit = false;
 			Screen.SetResolution(1024, 768, false);
+			Screen.Apply();
 			QualitySettings.SetQualityLevel(3, true);
 			DebugConsole.Clear();
 		}

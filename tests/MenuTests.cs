@@ -16,10 +16,16 @@ public class MenuTests : Scene
 	[Fact]
 	public void M2_SavedVideoSettingsApplyOnAwake()
 	{
+		// First launch: nothing saved yet, so the display and quality stay as they are.
+		Obj("FirstLaunch").AddComponent<loadSettings>();
+		Host.Frame(0.02f);
+		Assert.Equal(1024, Screen.currentResolution.width);
+		Assert.Equal(3, QualitySettings.GetQualityLevel());
 		PlayerPrefs.SetInt("ResolutionX", 800);
 		PlayerPrefs.SetInt("ResolutionY", 600);
 		PlayerPrefs.SetInt("Quality", 1);
 		Obj("Settings").AddComponent<loadSettings>();
+		Host.Frame(0.02f);
 		Assert.Equal(800, Screen.currentResolution.width);
 		Assert.Equal(600, Screen.currentResolution.height);
 		Assert.Equal(1, QualitySettings.GetQualityLevel());
@@ -178,22 +184,29 @@ public class MenuTests : Scene
 		left.gameObject.AddComponent<Renderer>();
 		right.gameObject.AddComponent<Renderer>();
 		Host.Frame(0.02f);
-		Assert.Equal(0f, left.renderer.material.color.a);
-		Assert.Equal(1f, right.renderer.material.color.a);
+		Assert.Equal("1024 x 768", parent.text.text);
+		Assert.Equal(1f, left.renderer.material.color.a);
 		right.SendMessage("OnMouseDown");
 		Host.Frame(0.02f);
-		Assert.Equal("800 x 600", parent.text.text);
-		Assert.Equal(1f, left.renderer.material.color.a);
+		Assert.Equal("1280 x 720", parent.text.text);
+		for (int i = 0; i < 6; i++)
+			left.SendMessage("OnMouseDown");
+		Host.Frame(0.02f);
+		Assert.Equal("640 x 480", parent.text.text);
+		Assert.Equal(0f, left.renderer.material.color.a);
+		Assert.Equal(1f, right.renderer.material.color.a);
 		for (int i = 0; i < 6; i++)
 			right.SendMessage("OnMouseDown");
 		Host.Frame(0.02f);
 		Assert.Equal("1920 x 1080", parent.text.text);
 		Assert.Equal(0f, right.renderer.material.color.a);
+		// The chosen size is saved, though the display switches only when the frame is finished.
 		parent.SendMessage("OnMouseDown");
-		Assert.True(Screen.fullScreen);
-		Assert.Equal(1080, Screen.currentResolution.height);
 		Assert.Equal(1920, PlayerPrefs.GetInt("ResolutionX"));
 		Assert.Equal(1080, PlayerPrefs.GetInt("ResolutionY"));
+		Host.Frame(0.02f);
+		Assert.True(Screen.fullScreen);
+		Assert.Equal(1080, Screen.currentResolution.height);
 	}
 
 	[Fact]
