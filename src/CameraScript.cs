@@ -26,7 +26,6 @@ public class CameraScript : MonoBehaviour {
 		// Lead offset eases toward 1.3 times the target velocity; skipped when mode is 0 or less.
 		if(mode > 0)
 		velVect = Vector3.Lerp(velVect, target.rigidbody.velocity * 1.3f, Time.deltaTime);
-		vect = Vector3.zero;
 		vect = new Vector3(target.position.x, target.position.y, target.position.z + distance) + (mode <= 0 ? Vector3.zero : velVect * mode);
 		// lastY is a floor: the camera never drops below the height where the ray last hit.
 		if(vect.y < lastY)

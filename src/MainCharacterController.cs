@@ -67,19 +67,16 @@ public class MainCharacterController : MonoBehaviour
 			StartCoroutine(Death());
 		}
 		// Bobs the model between 0.75 and 0.85 local height, at a period of about 3.1 seconds.
-		var createdAnimationPosition = 0.8f + Mathf.Sin(Time.time * 2) / 20;
 		var rendererPosition = rendererTransform.localPosition;
-		rendererPosition.y = createdAnimationPosition;
+		rendererPosition.y = 0.8f + Mathf.Sin(Time.time * 2) / 20;
 		rendererTransform.localPosition = rendererPosition;
 		// Faces 90 when moving right and 270 otherwise, so standing still faces left.
-		var createdAnimationTurn = (move.x <= 0) ? 270 : 90;
 		var rendererTurn = rendererTransform.localEulerAngles;
-		rendererTurn.y = createdAnimationTurn;
+		rendererTurn.y = (move.x <= 0) ? 270 : 90;
 		rendererTransform.localEulerAngles = rendererTurn;
 		// Leans forward by up to 20 degrees at full horizontal input.
-		var createdAnimationRotation = Mathf.Abs(move.x) * 20;
 		var rendererRotation = rendererTransform.localEulerAngles;
-		rendererRotation.x = createdAnimationRotation;
+		rendererRotation.x = Mathf.Abs(move.x) * 20;
 		rendererTransform.localEulerAngles = rendererRotation;
 		// Grounded must be refreshed before Balance and the jump checks, which both read it.
 		UpdateGrounded();
@@ -91,9 +88,8 @@ public class MainCharacterController : MonoBehaviour
 			UpdateCanJump();
 			Jump();
 			// Off the beam, the body tilt eases back to level at 200 degrees per second.
-			var balanceAngle = Mathf.MoveTowardsAngle(transform.localEulerAngles.x, 0, Time.deltaTime * 200);
 			var bodyAngles = transform.localEulerAngles;
-			bodyAngles.x = balanceAngle;
+			bodyAngles.x = Mathf.MoveTowardsAngle(transform.localEulerAngles.x, 0, Time.deltaTime * 200);
 			transform.localEulerAngles = bodyAngles;
 			balanceRotation = 0;
 		}
@@ -106,9 +102,8 @@ public class MainCharacterController : MonoBehaviour
 		// with no stop shown here.
 		if (elevator != null)
 		{
-			var moveElevator = elevator.position.y + 4 * Time.deltaTime;
 			var elevatorPosition = elevator.position;
-			elevatorPosition.y = moveElevator;
+			elevatorPosition.y = elevator.position.y + 4 * Time.deltaTime;
 			elevator.position = elevatorPosition;
 		}
 	}
@@ -192,9 +187,8 @@ public class MainCharacterController : MonoBehaviour
 			var max = 90;
 			// Clamps the tilt to ±90 degrees.
 			balanceRotation = (balanceRotation <= max) ? ((balanceRotation >= -max) ? balanceRotation : -max) : max;
-			var angleRot = balanceRotation;
 			var balanceAngles = transform.localEulerAngles;
-			balanceAngles.x = angleRot;
+			balanceAngles.x = balanceRotation;
 			transform.localEulerAngles = balanceAngles;
 		}
 		else
@@ -284,7 +278,7 @@ public class MainCharacterController : MonoBehaviour
 			grounded = true;
 		}
 		// Walking off any Balance surface clears balance through this check.
-		if ((bool)hitDown.collider)
+		if (hitDown.collider)
 		{
 			if (hitDown.collider.CompareTag("Balance"))
 			{

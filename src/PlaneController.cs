@@ -44,19 +44,19 @@ public class PlaneController : MonoBehaviour {
 	}
 	
 	void SetMass(string[] args){
-		rigidbody.mass = float.Parse((args[0]));
+		rigidbody.mass = float.Parse(args[0]);
 	}
 	
 	void SetDrag(string[] args){
-		rigidbody.drag = float.Parse((args[0]));
+		rigidbody.drag = float.Parse(args[0]);
 	}
 	
 	void SetAngularDrag(string[] args){
-		rigidbody.angularDrag = float.Parse((args[0]));
+		rigidbody.angularDrag = float.Parse(args[0]);
 	}
 	
 	void SetMaxAngularVelocity(string[] args){
-		rigidbody.maxAngularVelocity = maxRot = float.Parse((args[0]));
+		rigidbody.maxAngularVelocity = maxRot = float.Parse(args[0]);
 	}
 	
 	// Update is called once per frame
@@ -72,9 +72,8 @@ public class PlaneController : MonoBehaviour {
 		// 0.5.
 		fireSize = Mathf.MoveTowards(fireSize, move/20, Time.deltaTime*2);
 		// Base 0.3 plus up to a third of random flicker each frame.
-		float v = 0.3f + fireSize + Random.value/3;
 		Vector3 vec = fire.transform.localScale;
-		vec.y = v;
+		vec.y = 0.3f + fireSize + Random.value/3;
 		fire.transform.localScale = vec;
 		
 	}

@@ -77,9 +77,8 @@ public class PlatformerEnemyAi : MonoBehaviour
 	{
 		// Vector3.Angle is unsigned (0 to 180), so the pivot cannot aim below the right axis.
 		var angle = Vector3.Angle(((target.position + target.up) - transform.position), transform.right);
-		var eulerAngle = Mathf.MoveTowardsAngle(shootPivot.localEulerAngles.z, angle, Time.deltaTime * lookSpeed);
 		var pivotAngles = shootPivot.localEulerAngles;
-		pivotAngles.z = eulerAngle;
+		pivotAngles.z = Mathf.MoveTowardsAngle(shootPivot.localEulerAngles.z, angle, Time.deltaTime * lookSpeed);
 		shootPivot.localEulerAngles = pivotAngles;
 	}
 	
@@ -92,7 +91,7 @@ public class PlatformerEnemyAi : MonoBehaviour
 		{
 			var myBullet = Instantiate(shootBullet, shootSource.position, Quaternion.identity) as Transform;
 			myBullet.LookAt(target.position + target.up);
-			(myBullet.rigidbody as Rigidbody).AddForce(((target.position + target.up) - transform.position).normalized * shootSpeed, ForceMode.Impulse);
+			myBullet.rigidbody.AddForce(((target.position + target.up) - transform.position).normalized * shootSpeed, ForceMode.Impulse);
 			shootTimer = Time.time + shootRate;
 		}
 	}

@@ -46,16 +46,14 @@ public class Submarine : MonoBehaviour
 		if (rotated == -1)
 		{
 			// A facing of -1 turns toward 180 degrees and +1 toward 0, at 100 degrees per second.
-			var angleLeft = Mathf.MoveTowardsAngle(transform.localEulerAngles.y, 180, Time.deltaTime * 100);
 			var leftAngles = transform.localEulerAngles;
-			leftAngles.y = angleLeft;
+			leftAngles.y = Mathf.MoveTowardsAngle(transform.localEulerAngles.y, 180, Time.deltaTime * 100);
 			transform.localEulerAngles = leftAngles;
 		}
 		else
 		{
-			var angleRight = Mathf.MoveTowardsAngle(transform.localEulerAngles.y, 0, Time.deltaTime * 100);
 			var rightAngles = transform.localEulerAngles;
-			rightAngles.y = angleRight;
+			rightAngles.y = Mathf.MoveTowardsAngle(transform.localEulerAngles.y, 0, Time.deltaTime * 100);
 			transform.localEulerAngles = rightAngles;
 		}
 		var levelAngles = transform.localEulerAngles;
@@ -63,7 +61,7 @@ public class Submarine : MonoBehaviour
 		transform.localEulerAngles = levelAngles;
 		// The propeller spin lags the throttle, changing by at most 5 units per second.
 		turbineRot = Mathf.MoveTowards(turbineRot, move, Time.deltaTime * 5);
-		turbine.Rotate(new Vector3(0, 1, 0) * turbineRot * 100 * Time.deltaTime);
+		turbine.Rotate(Vector3.up * turbineRot * 100 * Time.deltaTime);
 		// Particle emission goes from 2 at rest to 2 + 2×speed at full throttle (6 with the
 		// default speed of 2).
 		if (particles != null)

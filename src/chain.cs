@@ -6,8 +6,7 @@ public class chain : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		Rigidbody rigid;
-		rigid = null;
+		Rigidbody rigid = null;
 		// Only the last child's Rigidbody survives the loop; null without children.
 		foreach(Transform i in transform)
 		{

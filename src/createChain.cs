@@ -21,7 +21,7 @@ public class createChain : MonoBehaviour {
 			newChain.parent = l;
 			newChain.localEulerAngles = new Vector3(90,0,0);
 			newChain.localPosition = new Vector3(-2.6f,0,0);
-			newChain.localScale = new Vector3(1,1,1);
+			newChain.localScale = Vector3.one;
 			l.hingeJoint.connectedBody = newChain.rigidbody;
 			l = newChain;
 		}

@@ -9,9 +9,8 @@ public class depthOfFieldMan : MonoBehaviour {
 	void Update () {
 		// With i set, the effect is forced off while c is active; otherwise it follows the DOF
 		// preference.
-		bool b = true; 
 		if(i)
-		if(c.active == b)
+		if(c.active)
 		dof.enabled = false;
 		else
 			{

@@ -30,10 +30,8 @@ public class endOfLevel : MonoBehaviour
 	/// </summary>
 	public Vector3 ProjectVectorOnLine(Vector3 C, Vector3 A, Vector3 B)
 	{
-		var result = new Vector3();
 		var Length = Mathf.Sqrt((B.x - A.x) * (B.x - A.x) + (B.y - A.y) * (B.y - A.y));
 		var U = ((A.y - C.y) * (A.y - B.y) - (A.x - C.x) * (B.x - A.x)) / (Length * Length);
-		result = A + U * (B - A);
-		return result;
+		return A + U * (B - A);
 	}
 }

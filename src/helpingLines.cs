@@ -19,9 +19,8 @@ public class helpingLines : MonoBehaviour {
 	}
 	
 	void Update () {
-		var offsetAnimation = (Mathf.Sin(Time.time*2.5f)+0.5f) / 2;
 		Vector2 offset = renderer.material.mainTextureOffset;
-		offset.x = offsetAnimation;
+		offset.x = (Mathf.Sin(Time.time*2.5f)+0.5f) / 2;
 		renderer.material.mainTextureOffset = offset;
 		UpdateLines();
 	}

@@ -4,9 +4,8 @@ using UnityEngine;
 public class invisibleWall : MonoBehaviour {
 	
 	void Update () {
-		float a = transform.parent.renderer.material.color.a/2;
 		Color color = renderer.material.color;
-		color.a = a;
+		color.a = transform.parent.renderer.material.color.a/2;
 		renderer.material.color = color;
 	}
 	

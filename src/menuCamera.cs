@@ -12,14 +12,12 @@ public class menuCamera : MonoBehaviour
 	{
 		// Mouse height maps to a tilt of about ±2.5 degrees: at the top edge (y = height) the
 		// value is -2.5, at the centre 0.
-		var angleX = -(Input.mousePosition.y - Screen.height / 2) / Screen.height * 5;
 		var eulerX = transform.eulerAngles;
-		eulerX.x = angleX;
+		eulerX.x = -(Input.mousePosition.y - Screen.height / 2) / Screen.height * 5;
 		transform.eulerAngles = eulerX;
 		// Mouse x maps to a yaw of about ±5 degrees; at the right edge (x = width) it is +5.
-		var angleY = -(Input.mousePosition.x - Screen.width / 2) / Screen.width * -10;
 		var eulerY = transform.eulerAngles;
-		eulerY.y = angleY;
+		eulerY.y = -(Input.mousePosition.x - Screen.width / 2) / Screen.width * -10;
 		transform.eulerAngles = eulerY;
 	}
 	

@@ -24,19 +24,19 @@ public class timer : MonoBehaviour
 		startTime = Time.time;
 		// Level index 2 maps to "Submarine", 3 to "Robot", and any other to "Jetpack". A missing
 		// key reads as 0, meaning no record yet.
-		bestTime = PlayerPrefs.GetFloat("BestTime" + (((Application.loadedLevel != 2) ? ((Application.loadedLevel != 3) ? "Jetpack" : "Robot") : "Submarine")));
+		bestTime = PlayerPrefs.GetFloat("BestTime" + ((Application.loadedLevel != 2) ? ((Application.loadedLevel != 3) ? "Jetpack" : "Robot") : "Submarine"));
 	}
 
 	public void OnGUI()
 	{
 		time = Time.time - startTime;
 		TimeSpan t = TimeSpan.FromSeconds(time);
-		text = String.Format("Time :" + ("{0:D2}m:{1:D2}s:{2:D3}ms"), t.Minutes, t.Seconds, t.Milliseconds);
+		text = String.Format("Time :{0:D2}m:{1:D2}s:{2:D3}ms", t.Minutes, t.Seconds, t.Milliseconds);
 
 		GUI.Label(new Rect(0, 0, 200, 100), text);
 		// With no record, or while ahead of it, the best line shows the running time.
 		if (time >= bestTime && bestTime != 0) t = TimeSpan.FromSeconds(bestTime); else t = TimeSpan.FromSeconds(time);
-		text = String.Format("Best :" + ("{0:D2}m:{1:D2}s:{2:D3}ms"), t.Minutes, t.Seconds, t.Milliseconds);
+		text = String.Format("Best :{0:D2}m:{1:D2}s:{2:D3}ms", t.Minutes, t.Seconds, t.Milliseconds);
 		GUI.Label(new Rect(0, 20, 200, 100), text);
 
 	}
@@ -56,25 +56,24 @@ public class timer : MonoBehaviour
 		if (PlayerPrefs.GetInt("UnlockedLevel") < Application.loadedLevel)
 			PlayerPrefs.SetInt("UnlockedLevel", Application.loadedLevel);
 		if (time < bestTime || bestTime == 0)
-			PlayerPrefs.SetFloat("BestTime" + (((Application.loadedLevel != 2) ? ((Application.loadedLevel != 3) ? "Jetpack" : "Robot") : "Submarine")), time);
-		int health = (((Application.loadedLevel != 2) ? ((Application.loadedLevel != 3) ? ((MainCharacterController)GameObject.Find("_Character").GetComponent(typeof(MainCharacterController))).health : ((MainCharacterController)GameObject.Find("_Character").GetComponent(typeof(MainCharacterController))).health) : ((Submarine)GameObject.Find("_Submarine").GetComponent(typeof(Submarine))).health));
+			PlayerPrefs.SetFloat("BestTime" + ((Application.loadedLevel != 2) ? ((Application.loadedLevel != 3) ? "Jetpack" : "Robot") : "Submarine"), time);
+		int health = (Application.loadedLevel != 2) ? ((MainCharacterController)GameObject.Find("_Character").GetComponent(typeof(MainCharacterController))).health : ((Submarine)GameObject.Find("_Submarine").GetComponent(typeof(Submarine))).health;
 		// For example, 65 s and health 40 score 1000 - 130 + 400 = 1270.
-		if (1000 - Mathf.Round(time) * 2 + health * 10 > PlayerPrefs.GetFloat("BestScore" + (((Application.loadedLevel != 2) ? ((Application.loadedLevel != 3) ? "Jetpack" : "Robot") : "Submarine"))))
-			PlayerPrefs.SetFloat("BestScore" + (((Application.loadedLevel != 2) ? ((Application.loadedLevel != 3) ? "Jetpack" : "Robot") : "Submarine")), 1000 - Mathf.Round(time) * 2 + health * 10);
+		if (1000 - Mathf.Round(time) * 2 + health * 10 > PlayerPrefs.GetFloat("BestScore" + ((Application.loadedLevel != 2) ? ((Application.loadedLevel != 3) ? "Jetpack" : "Robot") : "Submarine")))
+			PlayerPrefs.SetFloat("BestScore" + ((Application.loadedLevel != 2) ? ((Application.loadedLevel != 3) ? "Jetpack" : "Robot") : "Submarine"), 1000 - Mathf.Round(time) * 2 + health * 10);
 		float timerLerp;
 		time = Mathf.Round(time);
 		TimeSpan k = TimeSpan.FromSeconds(time);
 		table.SetActiveRecursively(true);
-		timeTable.text = String.Format("Time :" + ("{0:D2}m:{1:D2}s:{2:D3}ms"), k.Minutes, k.Seconds, k.Milliseconds);
+		timeTable.text = String.Format("Time :{0:D2}m:{1:D2}s:{2:D3}ms", k.Minutes, k.Seconds, k.Milliseconds);
 		healthTable.text = "Health: " + health;
 		// Time.time is frozen at time scale 0, so all waits use real time.
 		float startTime = Time.realtimeSinceStartup;
 		while (Time.realtimeSinceStartup - startTime < 1)
 		{
-			float a = Mathf.MoveTowardsAngle(Camera.main.transform.localEulerAngles.x, 45, (float)((Time.realtimeSinceStartup - startTime) / 0.5));
-			Vector3 b = Camera.main.transform.localEulerAngles;
-			b.x = a;
-			Camera.main.transform.localEulerAngles = b;
+			Vector3 angles = Camera.main.transform.localEulerAngles;
+			angles.x = Mathf.MoveTowardsAngle(Camera.main.transform.localEulerAngles.x, 45, (Time.realtimeSinceStartup - startTime) / 0.5f);
+			Camera.main.transform.localEulerAngles = angles;
 			yield return null;
 		}
 		// Each second costs 2 points and takes 0.02 s of real time.
@@ -83,7 +82,7 @@ public class timer : MonoBehaviour
 			k = TimeSpan.FromSeconds(Mathf.Round(time) - i);
 			score = 1000 - i * 2;
 			if (score < 0) score = 0;
-			timeTable.text = String.Format("Time :" + ("{0:D2}m:{1:D2}s:{2:D3}ms"), k.Minutes, k.Seconds, k.Milliseconds);
+			timeTable.text = String.Format("Time :{0:D2}m:{1:D2}s:{2:D3}ms", k.Minutes, k.Seconds, k.Milliseconds);
 			scoreTable.text = "Score: " + score;
 			for (timerLerp = Time.realtimeSinceStartup + 0.02f; Time.realtimeSinceStartup <= timerLerp;)
 				yield return null;
