@@ -201,10 +201,10 @@ public class MainCharacterController : MonoBehaviour
 	
 	public void FixedUpdate()
 	{
-		var size = 0.1f;
+		var deadZone = 0.1f;
 		// Walking either way needs three rays (head, top, feet) to find no wall within 0.51 on
 		// that side.
-		if ((move.x > size || move.x < -size) && !Physics.Raycast(myTransform.position + transform.up, transform.right * move.x, 0.51f, mask) && !Physics.Raycast(myTransform.position + transform.up + transform.up, transform.right * move.x, 0.51f, mask) && !Physics.Raycast(transform.position - transform.up, transform.right * move.x, 0.51f, mask))
+		if ((move.x > deadZone || move.x < -deadZone) && !Physics.Raycast(myTransform.position + transform.up, transform.right * move.x, 0.51f, mask) && !Physics.Raycast(myTransform.position + transform.up + transform.up, transform.right * move.x, 0.51f, mask) && !Physics.Raycast(transform.position - transform.up, transform.right * move.x, 0.51f, mask))
 		{
 			rigidbody.AddForce(move * walkingSpeed, ForceMode.Impulse);
 		}

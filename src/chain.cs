@@ -8,9 +8,9 @@ public class chain : MonoBehaviour {
 	void Start () {
 		Rigidbody rigid = null;
 		// Only the last child's Rigidbody survives the loop; null without children.
-		foreach(Transform i in transform)
+		foreach(Transform child in transform)
 		{
-			rigid = i.rigidbody;
+			rigid = child.rigidbody;
 		}
 		(gameObject.GetComponent(typeof(HingeJoint)) as HingeJoint).connectedBody = rigid;
 	}

@@ -12,7 +12,7 @@ public class chainMenu : MonoBehaviour {
 		pos = transform.position;
 	}
 	
-	bool b;
+	bool wasActive;
 	float t;
 	
 	// Update is called once per frame
@@ -20,12 +20,12 @@ public class chainMenu : MonoBehaviour {
 	
 		// Acts only when the tracked object's active state flips; switching on starts one Chain
 		// run.
-		if(b != trackingObject.active)
+		if(wasActive != trackingObject.active)
 		{
 			if(trackingObject.active)
 			StartCoroutine(Chain());
 			
-			b = trackingObject.active;
+			wasActive = trackingObject.active;
 		}
 		if(!trackingObject.active)
 		{

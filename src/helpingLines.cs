@@ -10,7 +10,7 @@ public class helpingLines : MonoBehaviour {
 	private Vector3 firstPos;
 	private LineRenderer line;
 	public int maxDrawnLines = 5;
-	private float a, b, c, x;
+	private float previousX, currentX, nextX, targetX;
 	private Vector3 vect;
 	
 	void Start () {
@@ -25,14 +25,14 @@ public class helpingLines : MonoBehaviour {
 		UpdateLines();
 	}
 	void UpdateLines(){
-		a = waypoints[Mathf.Clamp(currWaypoint-1, 0, waypoints.Count-1)].x;		
-		b = waypoints[Mathf.Clamp(currWaypoint  , 0, waypoints.Count-1)].x;
-		c = waypoints[Mathf.Clamp(currWaypoint+1, 0, waypoints.Count-1)].x;
-		x = target.position.x;
+		previousX = waypoints[Mathf.Clamp(currWaypoint-1, 0, waypoints.Count-1)].x;		
+		currentX = waypoints[Mathf.Clamp(currWaypoint  , 0, waypoints.Count-1)].x;
+		nextX = waypoints[Mathf.Clamp(currWaypoint+1, 0, waypoints.Count-1)].x;
+		targetX = target.position.x;
 		
 		bool hasUpdated = false;
 		
-		if (x > c){
+		if (targetX > nextX){
 			currWaypoint ++;	
 			hasUpdated = true;
 			
@@ -40,7 +40,7 @@ public class helpingLines : MonoBehaviour {
 			
 			vect.y = waypoints[currWaypoint].y;
 		}
-		else if (x < a){
+		else if (targetX < previousX){
 			currWaypoint --;
 			currWaypoint = Mathf.Clamp(currWaypoint, 0, waypoints.Count-2);
 			
@@ -59,7 +59,7 @@ public class helpingLines : MonoBehaviour {
 			line.SetPosition(0, target.position);
 			line.SetPosition(1, waypoints[currWaypoint+1]);
 			
-			vect.y = (target.position.y) + ( Mathf.Abs(target.position.x - c) / Mathf.Abs(b-c) ) * ( waypoints[currWaypoint+1].y - target.position.y ) ;
+			vect.y = (target.position.y) + ( Mathf.Abs(target.position.x - nextX) / Mathf.Abs(currentX-nextX) ) * ( waypoints[currWaypoint+1].y - target.position.y ) ;
 						
 			vect = new Vector3(waypoints[currWaypoint+1].x, vect.y, waypoints[currWaypoint+1].z);
 			vect.y = waypoints[currWaypoint+1].y;
@@ -68,7 +68,7 @@ public class helpingLines : MonoBehaviour {
 		
 		else{
 			line.SetPosition(0, target.position);
-			vect.y = ( Mathf.Abs(x-c) >= 2) ?  waypoints[currWaypoint+1].y     : ( (target.position.y) + ( Mathf.Abs(target.position.x - c) / (2) ) * ( waypoints[currWaypoint+1].y - target.position.y ) ) ; 
+			vect.y = ( Mathf.Abs(targetX-nextX) >= 2) ?  waypoints[currWaypoint+1].y     : ( (target.position.y) + ( Mathf.Abs(target.position.x - nextX) / (2) ) * ( waypoints[currWaypoint+1].y - target.position.y ) ) ; 
 			vect = new Vector3(waypoints[currWaypoint+1].x, vect.y, waypoints[currWaypoint+1].z);
 			line.SetPosition(1, vect);
 			}

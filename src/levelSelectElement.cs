@@ -8,7 +8,7 @@ public class levelSelectElement : MonoBehaviour {
 	public levelSelect parent;
 	public GameObject	text;
 	public Transform	prefab;
-	private Transform o;
+	private Transform model;
 	
 	void Start () {
 		Time.timeScale = 1;
@@ -16,9 +16,9 @@ public class levelSelectElement : MonoBehaviour {
 		if(level <= PlayerPrefs.GetInt("UnlockedLevel") || level == 1)
 		{
 			locked = false;
-			 o = (Transform) Instantiate(prefab, transform.position, Quaternion.identity);
-			 o.eulerAngles = new Vector3(o.eulerAngles.x, 90, o.eulerAngles.z);
-			 o.parent = transform.parent;
+			 model = (Transform) Instantiate(prefab, transform.position, Quaternion.identity);
+			 model.eulerAngles = new Vector3(model.eulerAngles.x, 90, model.eulerAngles.z);
+			 model.parent = transform.parent;
 			Destroy(text);
 		}
 	}
@@ -26,7 +26,7 @@ public class levelSelectElement : MonoBehaviour {
 	void Update()
 	{
 		if(!locked)
-		o.position = new Vector3(o.position.x, Mathf.Sin(Time.time)*0.2f, o.position.z);
+		model.position = new Vector3(model.position.x, Mathf.Sin(Time.time)*0.2f, model.position.z);
 	}
 	
 	void OnMouseDown()

@@ -61,18 +61,18 @@ public class timer : MonoBehaviour
 		// For example, 65 s and health 40 score 1000 - 130 + 400 = 1270.
 		if (1000 - Mathf.Round(time) * 2 + health * 10 > PlayerPrefs.GetFloat("BestScore" + ((Application.loadedLevel != 2) ? ((Application.loadedLevel != 3) ? "Jetpack" : "Robot") : "Submarine")))
 			PlayerPrefs.SetFloat("BestScore" + ((Application.loadedLevel != 2) ? ((Application.loadedLevel != 3) ? "Jetpack" : "Robot") : "Submarine"), 1000 - Mathf.Round(time) * 2 + health * 10);
-		float timerLerp;
+		float waitEnd;
 		time = Mathf.Round(time);
 		TimeSpan k = TimeSpan.FromSeconds(time);
 		table.SetActiveRecursively(true);
 		timeTable.text = String.Format("Time :{0:D2}m:{1:D2}s:{2:D3}ms", k.Minutes, k.Seconds, k.Milliseconds);
 		healthTable.text = "Health: " + health;
 		// Time.time is frozen at time scale 0, so all waits use real time.
-		float startTime = Time.realtimeSinceStartup;
-		while (Time.realtimeSinceStartup - startTime < 1)
+		float tiltStart = Time.realtimeSinceStartup;
+		while (Time.realtimeSinceStartup - tiltStart < 1)
 		{
 			Vector3 angles = Camera.main.transform.localEulerAngles;
-			angles.x = Mathf.MoveTowardsAngle(Camera.main.transform.localEulerAngles.x, 45, (Time.realtimeSinceStartup - startTime) / 0.5f);
+			angles.x = Mathf.MoveTowardsAngle(Camera.main.transform.localEulerAngles.x, 45, (Time.realtimeSinceStartup - tiltStart) / 0.5f);
 			Camera.main.transform.localEulerAngles = angles;
 			yield return null;
 		}
@@ -84,7 +84,7 @@ public class timer : MonoBehaviour
 			if (score < 0) score = 0;
 			timeTable.text = String.Format("Time :{0:D2}m:{1:D2}s:{2:D3}ms", k.Minutes, k.Seconds, k.Milliseconds);
 			scoreTable.text = "Score: " + score;
-			for (timerLerp = Time.realtimeSinceStartup + 0.02f; Time.realtimeSinceStartup <= timerLerp;)
+			for (waitEnd = Time.realtimeSinceStartup + 0.02f; Time.realtimeSinceStartup <= waitEnd;)
 				yield return null;
 		}
 
@@ -95,7 +95,7 @@ public class timer : MonoBehaviour
 			if (score < 0) score = 0;
 			healthTable.text = "Health: " + (health - i);
 			scoreTable.text = "Score: " + score;
-			for (timerLerp = Time.realtimeSinceStartup + 0.05f; Time.realtimeSinceStartup <= timerLerp;)
+			for (waitEnd = Time.realtimeSinceStartup + 0.05f; Time.realtimeSinceStartup <= waitEnd;)
 				yield return null;
 		}
 
