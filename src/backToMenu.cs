@@ -5,9 +5,6 @@ using UnityEngine;
 public class backToMenu : MonoBehaviour
 {
 	public Transform table;
-	public backToMenu()
-	{
-	}
 
 	public void Update()
 	{

@@ -5,9 +5,6 @@ using UnityEngine;
 public class bullet : MonoBehaviour
 {
 	public Transform explosion;
-	public bullet()
-	{
-	}
 	
 	/// <summary>
 	/// Any collision spawns the explosion and removes the bullet.

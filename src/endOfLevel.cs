@@ -5,9 +5,6 @@ using UnityEngine;
 public class endOfLevel : MonoBehaviour
 {
 	public Transform t;
-	public endOfLevel()
-	{
-	}
 	
 	/// <summary>
 	/// Pushes away from the nearest point on the trigger's x-axis line, at a constant force of 6.

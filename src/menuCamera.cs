@@ -4,10 +4,6 @@ using UnityEngine;
 [System.Serializable]
 public class menuCamera : MonoBehaviour
 {
-	public menuCamera()
-	{
-	}
-	
 	public void Update()
 	{
 		// Mouse height maps to a tilt of about ±2.5 degrees: at the top edge (y = height) the

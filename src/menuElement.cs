@@ -6,9 +6,6 @@ public class menuElement : MonoBehaviour
 {
 	public GameObject t;
 	public bool b;
-	public menuElement()
-	{
-	}
 	
 	/// <summary>
 	/// Clicking enables or disables t and all of its children, depending on b.

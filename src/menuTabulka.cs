@@ -5,9 +5,6 @@ using UnityEngine;
 public class menuTabulka : MonoBehaviour
 {
 	public Transform p;
-	public menuTabulka()
-	{
-	}
 	
 	/// <summary>
 	/// Every child of p must carry a cogwheelRotate component, or the cast and field access fail.

@@ -7,9 +7,6 @@ public class story : MonoBehaviour
 	public GameObject obj1;
 	public GameObject obj2;
 	public GameObject obj3;
-	public story()
-	{
-	}
 	
 	/// <summary>
 	/// Runs every frame, so panels follow UnlockedLevel as soon as it changes; an unset key reads

@@ -15,9 +15,6 @@ public class timer : MonoBehaviour
 	public TextMesh healthTable;
 	public TextMesh scoreTable;
 	int score;
-	public timer()
-	{
-	}
 
 	public void Start()
 	{
