@@ -14,7 +14,7 @@ public class LevelTests : Scene
 	}
 
 	[Fact]
-	public void J1_CraftThrustsTwistsAndBounces()
+	public void CraftThrustsTwistsAndBounces()
 	{
 		PlaneController plane = Craft();
 		Rigidbody body = plane.rigidbody;
@@ -33,7 +33,7 @@ public class LevelTests : Scene
 	}
 
 	[Fact]
-	public void J2_ConsoleLogsDefaultsAndTunesTheCraftAndTheRobot()
+	public void ConsoleLogsDefaultsAndTunesTheCraftAndTheRobot()
 	{
 		PlaneController plane = Craft();
 		Rigidbody body = plane.rigidbody;
@@ -81,7 +81,7 @@ public class LevelTests : Scene
 	}
 
 	[Fact]
-	public void L1_TimerFinishSavesRecordsAndTalliesTheSameScore()
+	public void TimerFinishSavesRecordsAndTalliesTheSameScore()
 	{
 		timer clock = Level();
 		Assert.Contains(GUI.labels, l => l.StartsWith("Time :00m:04s:9"));
@@ -99,7 +99,7 @@ public class LevelTests : Scene
 	}
 
 	[Fact]
-	public void L1_FinishKeepsBetterRecordsAndAHigherUnlock()
+	public void FinishKeepsBetterRecordsAndAHigherUnlock()
 	{
 		PlayerPrefs.SetInt("UnlockedLevel", 3);
 		PlayerPrefs.SetFloat("BestTimeSubmarine", 3);
@@ -112,7 +112,7 @@ public class LevelTests : Scene
 	}
 
 	[Fact]
-	public void L2_EscapePausesAndResumes()
+	public void EscapePausesAndResumes()
 	{
 		GameObject table = Obj("Pause");
 		GameObject button = Obj("BackButton", Vector3.zero, table.transform);
@@ -131,7 +131,7 @@ public class LevelTests : Scene
 	}
 
 	[Fact]
-	public void D1_DecorTurnsMovesColoursAndHinges()
+	public void DecorTurnsMovesColoursAndHinges()
 	{
 		LookAtCamera sign = Obj("Sign").AddComponent<LookAtCamera>();
 		sign.cameraToLookAt = Obj("Camera", new Vector3(10, 5, 10)).AddComponent<Camera>();
@@ -154,7 +154,7 @@ public class LevelTests : Scene
 	}
 
 	[Fact]
-	public void D2_EditorButtonsBuildAChainAndJitterChildren()
+	public void EditorButtonsBuildAChainAndJitterChildren()
 	{
 		GameObject anchor = Obj("Anchor");
 		anchor.AddComponent<HingeJoint>();

@@ -4,7 +4,7 @@ using Xunit;
 public class MenuTests : Scene
 {
 	[Fact]
-	public void M1_IntroLoadsItsSceneOnceItsTimeHasPassed()
+	public void IntroLoadsItsSceneOnceItsTimeHasPassed()
 	{
 		timedLoadLevel intro = Obj("Intro").AddComponent<timedLoadLevel>();
 		intro.time = 2;
@@ -14,7 +14,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void M2_SavedVideoSettingsApplyOnAwake()
+	public void SavedVideoSettingsApplyOnAwake()
 	{
 		// First launch: nothing saved yet, so the display and quality stay as they are.
 		Obj("FirstLaunch").AddComponent<loadSettings>();
@@ -32,7 +32,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void M3_PanelsChainsAndButtons()
+	public void PanelsChainsAndButtons()
 	{
 		GameObject panel = Obj("Options");
 		GameObject slider = Obj("Slider", default(Vector3), panel.transform);
@@ -73,7 +73,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void M4_CameraTiltButtonsAndCogwheels()
+	public void CameraTiltButtonsAndCogwheels()
 	{
 		menuCamera view = Obj("MenuCamera").AddComponent<menuCamera>();
 		GameObject button = Obj("Button");
@@ -108,7 +108,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void M5_LevelSelectOpensSpawnsLoadsAndShowsRecords()
+	public void LevelSelectOpensSpawnsLoadsAndShowsRecords()
 	{
 		PlayerPrefs.SetInt("UnlockedLevel", 2);
 		PlayerPrefs.SetFloat("BestTimeSubmarine", 75.5f);
@@ -156,7 +156,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void M6_StoryPanelsFollowTheUnlockedLevel()
+	public void StoryPanelsFollowTheUnlockedLevel()
 	{
 		story panels = Obj("Story").AddComponent<story>();
 		panels.obj1 = Obj("Story1");
@@ -173,7 +173,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void M7_ResolutionArrowsStepClampAndApply()
+	public void ResolutionArrowsStepClampAndApply()
 	{
 		resolutionParent parent = Obj("Resolution").AddComponent<resolutionParent>();
 		parent.text = Obj("Label").AddComponent<TextMesh>();
@@ -210,7 +210,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void M8_QualityButtonsSetSaveAndShowTheCurrentLevel()
+	public void QualityButtonsSetSaveAndShowTheCurrentLevel()
 	{
 		changeGraphics[] buttons = new changeGraphics[3];
 		QualityLevel[] levels = { QualityLevel.Fastest, QualityLevel.Good, QualityLevel.Fantastic };
@@ -237,7 +237,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void M9_DepthOfFieldToggleAndItsManagers()
+	public void DepthOfFieldToggleAndItsManagers()
 	{
 		depthOfField toggle = Obj("DOFButton").AddComponent<depthOfField>();
 		toggle.text = Obj("DOFText").AddComponent<TextMesh>();

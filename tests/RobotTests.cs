@@ -37,7 +37,7 @@ public class RobotTests : Scene
 	}
 
 	[Fact]
-	public void R1_WalkWallsJumpAndTheModel()
+	public void WalkWallsJumpAndTheModel()
 	{
 		MainCharacterController robot = Robot();
 		Rigidbody body = robot.rigidbody;
@@ -72,7 +72,7 @@ public class RobotTests : Scene
 	}
 
 	[Fact]
-	public void R2_BalanceBeamTiltsAndIsCountered()
+	public void BalanceBeamTiltsAndIsCountered()
 	{
 		MainCharacterController robot = Robot();
 		Rigidbody body = robot.rigidbody;
@@ -105,7 +105,7 @@ public class RobotTests : Scene
 	}
 
 	[Fact]
-	public void R3_BulletsDeathRespawnAndElevator()
+	public void BulletsDeathRespawnAndElevator()
 	{
 		MainCharacterController robot = Robot();
 		robot.SendMessage("OnTriggerEnter", Box("Pit", Vector3.zero, Vector3.one, "Respawn"));
@@ -140,7 +140,7 @@ public class RobotTests : Scene
 	}
 
 	[Fact]
-	public void R4_EnemySeesAimsShootsChasesAndJumps()
+	public void EnemySeesAimsShootsChasesAndJumps()
 	{
 		GameObject player = Obj("_Character", new Vector3(5, 0, 0));
 		GameObject enemy = Obj("Enemy");
@@ -184,7 +184,7 @@ public class RobotTests : Scene
 	}
 
 	[Fact]
-	public void R5_CameraFollowsLeadsSnapsAndKeepsItsHeight()
+	public void CameraFollowsLeadsSnapsAndKeepsItsHeight()
 	{
 		GameObject player = Obj("_Character");
 		player.tag = "Player";
@@ -218,7 +218,7 @@ public class RobotTests : Scene
 	}
 
 	[Fact]
-	public void R6_EndOfLevelPushAndInvisibleWall()
+	public void EndOfLevelPushAndInvisibleWall()
 	{
 		GameObject robot = Obj("_Character", new Vector3(0, 1, 0));
 		robot.AddComponent<Rigidbody>().useGravity = false;

@@ -27,7 +27,7 @@ public class SubmarineTests : Scene
 	}
 
 	[Fact]
-	public void S1_DriveTurnFlipAndSink()
+	public void DriveTurnFlipAndSink()
 	{
 		Submarine sub = Sub();
 		Rigidbody body = sub.rigidbody;
@@ -56,7 +56,7 @@ public class SubmarineTests : Scene
 	}
 
 	[Fact]
-	public void S2_HitsShieldMinesAndTheExplosion()
+	public void HitsShieldMinesAndTheExplosion()
 	{
 		Submarine sub = Sub();
 		Collider rock = Box("Rock", Vector3.zero, Vector3.one);
@@ -91,7 +91,7 @@ public class SubmarineTests : Scene
 	}
 
 	[Fact]
-	public void S3_TutorialWaypointsAndCurrents()
+	public void TutorialWaypointsAndCurrents()
 	{
 		Submarine sub = Sub();
 		Collider tutorial = Box("Tutorial", Vector3.zero, Vector3.one, "SubTut");
@@ -123,7 +123,7 @@ public class SubmarineTests : Scene
 	}
 
 	[Fact]
-	public void S4_HelpingLinesFollowTheWaypoints()
+	public void HelpingLinesFollowTheWaypoints()
 	{
 		GameObject target = Obj("_Submarine", new Vector3(5, 0, 0));
 		GameObject lineObject = Obj("Line");
